@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using Microsoft.VisualStudio.Tools.Applications.Runtime;
 using RCAddInPointCSVFileCS;
 using RootPro.RootProCAD;
-using RootPro.RootProCAD.Command;
 
 static class Tests
 {
