@@ -39,9 +39,12 @@ namespace RootPro.RootProCAD
 
     public class UndoManager
     {
-        public void BeginUndoUnit() { }
+        // How many undo units are begun and not yet ended.
+        public int OpenUnits { get; private set; }
 
-        public void EndUndoUnit() { }
+        public void BeginUndoUnit() { OpenUnits++; }
+
+        public void EndUndoUnit() { OpenUnits--; }
     }
 
     public class Drawing

@@ -21,6 +21,7 @@ static class Tests
     {
         Test("start-up registers both commands, shut-down removes them", StartupAndShutdown);
         Test("read makes a point marker a line", Read);
+        Test("read of a line that does not parse ends the undo unit", ReadBadLine);
         Test("read cancelled adds nothing", ReadCancelled);
         Test("write writes each point marker", Write);
         Console.WriteLine(passed + " passed, " + failed + " failed");
@@ -110,11 +111,20 @@ static class Tests
     static void Read()
     {
         string path = TempCsv();
-        File.WriteAllText(path, "1,2\r\n-3.5,4\r\n5,6.25\r\n", ShiftJis);
+        File.WriteAllText(path, "1,2\r\n\r\n-3.5,4\r\n7\r\n5,6.25\r\n", ShiftJis);
         RootProCADApplication app = Start();
         string message = Run(app, Load, path);
         Check(Markers(app) == "1,2 -3.5,4 5,6.25 ", "markers: " + Markers(app));
         Check(message == "3 個の点図形を作成しました", "message: " + message);
+    }
+
+    static void ReadBadLine()
+    {
+        string path = TempCsv();
+        File.WriteAllText(path, "1,2\r\nx,y\r\n", ShiftJis);
+        RootProCADApplication app = Start();
+        try { Run(app, Load, path); } catch (FormatException) { }
+        Check(app.ActiveDocument.UndoManager.OpenUnits == 0, "undo unit left open");
     }
 
     static void ReadCancelled()

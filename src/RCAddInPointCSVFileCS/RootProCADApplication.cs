@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Text;
 using System.Windows.Forms;
 using RootPro.RootProCAD;
@@ -41,24 +42,33 @@ namespace RCAddInPointCSVFileCS
             // lines is reverted by a single undo.
             CurrentDocument.UndoManager.BeginUndoUnit();
 
-            // Each line must hold at least two comma-separated fields; a line with one field
-            // throws IndexOutOfRange, and a non-numeric field makes double.Parse throw, leaving
-            // the undo unit open and the reader unclosed.
-            while ((SRLine = sr.ReadLine()) != null)
+            // A line with fewer than two comma-separated fields, such as an empty line, is skipped;
+            // a non-numeric field makes double.Parse throw, and the reader is still closed and the
+            // undo unit still ended.
+            try
             {
-                string[] array = SRLine.Split(new Char[] { ',' });
+                while ((SRLine = sr.ReadLine()) != null)
+                {
+                    string[] array = SRLine.Split(new Char[] { ',' });
+                    if (array.Length < 2)
+                    {
+                        continue;
+                    }
 
-                Point2d Point = Geometry.CreatePoint(double.Parse(array[0]), double.Parse(array[1]));
+                    Point2d Point = Geometry.CreatePoint(double.Parse(array[0], CultureInfo.InvariantCulture), double.Parse(array[1], CultureInfo.InvariantCulture));
 
-                PointMarkerShape PointMarker = CurrentDarwing.Shapes.AddPointMarker(Point);
+                    PointMarkerShape PointMarker = CurrentDarwing.Shapes.AddPointMarker(Point);
 
-                SRLineCount = SRLineCount + 1;
+                    SRLineCount = SRLineCount + 1;
 
+                }
             }
+            finally
+            {
+                sr.Close();
 
-            sr.Close();
-
-            CurrentDocument.UndoManager.EndUndoUnit();
+                CurrentDocument.UndoManager.EndUndoUnit();
+            }
 
             System.Windows.Forms.MessageBox.Show(SRLineCount + " 個の点図形を作成しました");
 
@@ -105,9 +115,9 @@ namespace RCAddInPointCSVFileCS
                 {
                     PointMarkerShape PointM = (PointMarkerShape)TargetShape;
 
-                    // Values use the current culture's ToString, so the decimal separator follows
-                    // the machine's settings.
-                    StreamWriterString = PointM.Point.X + "," + PointM.Point.Y + "\r\n";
+                    // Values use the invariant culture, so the decimal separator is always a point
+                    // and never the field separator.
+                    StreamWriterString = PointM.Point.X.ToString(CultureInfo.InvariantCulture) + "," + PointM.Point.Y.ToString(CultureInfo.InvariantCulture) + "\r\n";
                     sw.Write(StreamWriterString);
                     WriteValue = WriteValue + 1;
 
