@@ -39,7 +39,7 @@ namespace RootPro.RootProCAD
 
     public class UndoManager
     {
-        // How many undo units are begun and not yet ended.
+        // How many undo units are begun and not yet ended; the tests check it.
         public int OpenUnits { get; private set; }
 
         public void BeginUndoUnit() { OpenUnits++; }
