@@ -16,7 +16,7 @@ namespace RCAddInPointCSVFileCS
         {
 
             Document CurrentDocument = this.ActiveDocument;
-            Drawing CurrentDarwing = CurrentDocument.CurrentDrawing;
+            Drawing CurrentDrawing = CurrentDocument.CurrentDrawing;
 
             OpenFileDialog of = new OpenFileDialog();
             of.InitialDirectory = "";
@@ -57,7 +57,7 @@ namespace RCAddInPointCSVFileCS
 
                     Point2d Point = Geometry.CreatePoint(double.Parse(array[0], CultureInfo.InvariantCulture), double.Parse(array[1], CultureInfo.InvariantCulture));
 
-                    PointMarkerShape PointMarker = CurrentDarwing.Shapes.AddPointMarker(Point);
+                    PointMarkerShape PointMarker = CurrentDrawing.Shapes.AddPointMarker(Point);
 
                     SRLineCount = SRLineCount + 1;
 
@@ -77,12 +77,12 @@ namespace RCAddInPointCSVFileCS
         private void MacroCommandSaveCSVFile()
         {
             Document CurrentDocument = this.ActiveDocument;
-            Drawing CurrentDarwing = CurrentDocument.CurrentDrawing;
+            Drawing CurrentDrawing = CurrentDocument.CurrentDrawing;
 
             // Passing null to GetNextShape yields the first shape; null back means the drawing has
             // none.
             Shape TargetShape = null;
-            TargetShape = CurrentDarwing.Shapes.GetNextShape(TargetShape);
+            TargetShape = CurrentDrawing.Shapes.GetNextShape(TargetShape);
 
             string StreamWriterString = "";
             int WriteValue = 0;
@@ -137,7 +137,7 @@ namespace RCAddInPointCSVFileCS
                 // window.
                 System.Windows.Forms.Application.DoEvents();
 
-                TargetShape = CurrentDarwing.Shapes.GetNextShape(TargetShape);
+                TargetShape = CurrentDrawing.Shapes.GetNextShape(TargetShape);
             }
             sw.Close();
 
