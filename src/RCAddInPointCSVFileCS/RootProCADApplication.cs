@@ -57,7 +57,7 @@ namespace RCAddInPointCSVFileCS
 
                     Point2d Point = Geometry.CreatePoint(double.Parse(array[0], CultureInfo.InvariantCulture), double.Parse(array[1], CultureInfo.InvariantCulture));
 
-                    PointMarkerShape PointMarker = CurrentDrawing.Shapes.AddPointMarker(Point);
+                    CurrentDrawing.Shapes.AddPointMarker(Point);
 
                     SRLineCount = SRLineCount + 1;
 
