@@ -85,7 +85,7 @@ namespace RCAddInPointCSVFileCS
             TargetShape = CurrentDrawing.Shapes.GetNextShape(TargetShape);
 
             string StreamWriterString = "";
-            int WriteValue = 0;
+            int WriteCount = 0;
 
             SaveFileDialog sf = new SaveFileDialog();
             sf.InitialDirectory = "";
@@ -119,7 +119,7 @@ namespace RCAddInPointCSVFileCS
                     // and never the field separator.
                     StreamWriterString = PointM.Point.X.ToString(CultureInfo.InvariantCulture) + "," + PointM.Point.Y.ToString(CultureInfo.InvariantCulture) + "\r\n";
                     sw.Write(StreamWriterString);
-                    WriteValue = WriteValue + 1;
+                    WriteCount = WriteCount + 1;
 
                 }
 
@@ -141,7 +141,7 @@ namespace RCAddInPointCSVFileCS
             }
             sw.Close();
 
-            System.Windows.Forms.MessageBox.Show(WriteValue + " 個の点座標を書き込みしました");
+            System.Windows.Forms.MessageBox.Show(WriteCount + " 個の点座標を書き込みしました");
         }
 
         #endregion
